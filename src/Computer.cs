@@ -20,13 +20,13 @@ public class Computer : MonoBehaviour {
 	/// </summary>
 	public int getTargetIndex(){
 		int index=0;
-		float tempValue = 0;
+		float maxValue = 0;
 		for (int i = 0; i < _pins.Length; ++i) {
 			if (_pins [i].gameObject.activeSelf) {
-				float tempValue2 = _pins [i].getValue ();
-				if (tempValue < tempValue2) {
+				float value = _pins [i].getValue ();
+				if (maxValue < value) {
 					index = i;
-					tempValue = tempValue2;
+					maxValue = value;
 				}
 			}
 		}
@@ -48,31 +48,31 @@ public class Computer : MonoBehaviour {
 			ballPosition = getBallPosition (false, targetPosition.x);
 		}
 
-		float tempValue = targetPosition.x - ballPosition.x;
-		// With dx = target - ball, secondPosition equals targetX and oneRate is the midpoint. For
-		// ball 0 and target 4, oneRate is 2.
-		float twoRate = second_distance / tempValue;
+		float offsetX = targetPosition.x - ballPosition.x;
+		// secondPosition equals targetX and middlePosition is the midpoint. For ball 0 and target 4,
+		// middlePosition is 2.
+		float twoRate = second_distance / offsetX;
 		float secondPosition = second_distance / twoRate + ballPosition.x;
-		float oneRate = first_distance / twoRate + ballPosition.x;
+		float middlePosition = first_distance / twoRate + ballPosition.x;
 		float firstPosition;
 		// Random.Range needs its bounds in order, so they are swapped by side.
-		if (ballPosition.x < oneRate) {
-			firstPosition = Random.Range (ballPosition.x, oneRate);
+		if (ballPosition.x < middlePosition) {
+			firstPosition = Random.Range (ballPosition.x, middlePosition);
 		} else {
-			firstPosition = Random.Range (oneRate, ballPosition.x);
+			firstPosition = Random.Range (middlePosition, ballPosition.x);
 		}
 
-		tempValue = firstPosition - ballPosition.x;
-		float oneRate2 = first_distance / tempValue;
+		offsetX = firstPosition - ballPosition.x;
+		float oneRate2 = first_distance / offsetX;
 		// Extends the line from the ball through the first point out to depth 100: ball + 2*(first
 		// - ball). With ball 0 and first 1 this gives 2.
-		float twoRate2 = second_distance / oneRate2 + ballPosition.x;
+		float extendedPosition = second_distance / oneRate2 + ballPosition.x;
 		float secondPosition2;
 		// The end point lies at random between that extension and the target.
-		if (twoRate2 < secondPosition) {
-			secondPosition2 = Random.Range (twoRate2,secondPosition);
+		if (extendedPosition < secondPosition) {
+			secondPosition2 = Random.Range (extendedPosition,secondPosition);
 		} else {
-			secondPosition2 = Random.Range (secondPosition,twoRate2);
+			secondPosition2 = Random.Range (secondPosition,extendedPosition);
 		}
 
 		List<Vector3> positionList = new List<Vector3> ();
